@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+public static class BallIdGenerator
+{
+    static Dictionary<PreSpawnBallType, List<byte>> keyValuePairs = new Dictionary<PreSpawnBallType, List<byte>>();
+
+    public static void Reset()
+    {
+        keyValuePairs.Clear();
+    }
+
+    public static void RemoveBallId(PreSpawnBallType ballType, byte id)
+
+    {
+        var idTemp = (byte)(id << 4);
+        idTemp = (byte)(idTemp >> 4);
+
+        if (keyValuePairs.ContainsKey(ballType))
+        {
+            var ids = keyValuePairs[ballType];
+            if (ids.Contains(idTemp))
+            {
+                ids.Remove(idTemp);
+            }
+            keyValuePairs[ballType] = ids;
+        }
+    }
+    public static byte GetBallId(PreSpawnBallType ballType)
+    {
+        byte id = 0;
+
+        if (!keyValuePairs.ContainsKey(ballType))
+        {
+            var list = new List<byte>();
+            list.Add(0);
+            keyValuePairs.Add(ballType, list);
+        }
+
+        else
+        {
+            var list = keyValuePairs[ballType];
+
+            if (list.Count > 0)
+            {
+                id = list[list.Count - 1];
+                id++;
+            }
+
+            else
+            {
+                id = 0;
+            }
+
+            if (id > 15 || list.Contains(id))
+            {
+                id = GetNextIdForBallType(ballType);
+            }
+
+            keyValuePairs[ballType].Add(id);
+        }
+        return (byte)((byte)ballType << 4 | id);
+    }
+
+    static byte GetNextIdForBallType(PreSpawnBallType ballType)
+    {
+        var precedentIds = keyValuePairs[ballType];
+
+        for (int i = 0; i < 16; i++)
+        {
+            if (!precedentIds.Contains((byte)i))
+            {
+                return (byte)i;
+            }
+        }
+        return 0;
+    }
+
+    public static PreSpawnBallType GetBallType(byte ballId)
+    {
+        return (PreSpawnBallType)(ballId >> 4);
+    }
+}

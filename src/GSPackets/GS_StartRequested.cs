@@ -1,0 +1,10 @@
+/*
+ * Fieldless server message; its type alone carries the start request.
+ */
+namespace GSPackets
+{
+    public class GS_StartRequested
+    {
+        
+    }
+}

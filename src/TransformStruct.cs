@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public struct TransformStruct
+{
+    public Vector3 Position;
+    public Quaternion Rotation;
+}
