@@ -3,7 +3,6 @@ using UnityEngine;
 using BrunoMikoski.AnimationSequencer;
 using System.Linq;
 using MoreMountains.Tools;
-using UnityEngine.SocialPlatforms.Impl;
 using System;
 
 public class GameType : SingletonMB<GameType>, MMEventListener<PoolPartyEvent>

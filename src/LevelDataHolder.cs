@@ -1,7 +1,6 @@
 using System.IO;
 using FMODUnity;
 using UnityEngine;
-using UnityEngine.Rendering;
 using UnityEngine.SceneManagement;
 using Object = UnityEngine.Object;
 

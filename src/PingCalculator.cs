@@ -17,7 +17,7 @@ public class PingCalculator
 
     public uint latest { get; private set; }
     public uint max { get; private set; }
-    public uint min { get; private set; }
+    public uint min { get; private set; } = uint.MaxValue;
     public uint average { get; private set; }
 
     /// <summary>
@@ -36,13 +36,13 @@ public class PingCalculator
         {
             var r = m_Entries[0];
 
-            // The full scan over the window runs only when the outgoing value was the current min
-            // or max.
+            // The scan over the staying samples runs only when the outgoing value was the current
+            // min or max.
             if (r == min || r == max)
             {
                 min = uint.MaxValue;
                 max = 0;
-                for (int i = 0; i < m_Entries.Capacity; i++)
+                for (int i = 1; i < m_Entries.Capacity; i++)
                 {
                     var v = m_Entries[i];
                     if (v < min)
@@ -72,14 +72,17 @@ public class PingCalculator
         m_Entries.Add(value);
         count = m_Entries.Count;
         m_Sum += value;
-        // Integer division, then plus one: samples 3 and 4 give sum 7 and count 2, 7 / 2 = 3, so
-        // the average is 4.
-        average = (uint) (m_Sum / count) + 1;
+        // Integer division: samples 3 and 4 give sum 7 and count 2, so the average is 3.
+        average = (uint) (m_Sum / count);
     }
 
     public void Clear()
     {
         m_Entries.Clear();
         m_Sum = 0;
+        latest = 0;
+        max = 0;
+        min = uint.MaxValue;
+        average = 0;
     }
 }
