@@ -1,6 +1,6 @@
 /*
  * Shows a Chinese, Japanese or standard logo sprite, chosen from I2 Localization's current
- * language name. The choice is made on enable and whenever the localization event fires. Awake
+ * language name. The choice is made on enable and whenever the localization event fires. OnEnable
  * subscribes and OnDisable unsubscribes.
  */
 using UnityEngine;
@@ -15,11 +15,6 @@ public class LocalizeLogo : MonoBehaviour
     public Sprite StandardLogo;
     public Sprite ChineseLogo;
     public Sprite JapaneseLogo;
-
-    public void Awake()
-    {
-        LocalizationManager.OnLocalizeEvent += UpdateLogo;
-    }
 
     public void UpdateLogo()
     {
@@ -43,6 +38,7 @@ public class LocalizeLogo : MonoBehaviour
     
     public void OnEnable()
     {
+        LocalizationManager.OnLocalizeEvent += UpdateLogo;
         UpdateLogo();
     }
 

@@ -49,9 +49,9 @@ namespace PoolParty.PlayerComponents
             bodyRenderer.material.SetTexture("_ArmsSkin", data.armsHighlights);
             bodyRenderer.material.SetTexture("_LegsSkin", data.legsHighlights);
             
-            // Turns the shader's jersey layer on; both ChangeHighlightSkin overloads set it to 1
-            // and nothing in this class sets it back.
-            bodyRenderer.material.SetFloat("_TeamJerseyActive", 1f);
+            // The player's own region highlights show, so the shader's jersey layer goes off; the
+            // Texture overload turns it on.
+            bodyRenderer.material.SetFloat("_TeamJerseyActive", 0f);
         }
         
         /// <summary>
