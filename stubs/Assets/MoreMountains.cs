@@ -64,13 +64,8 @@ namespace MoreMountains.Tools
 
     public class MMStateMachine<T> where T : struct, IComparable, IConvertible, IFormattable
     {
-        private readonly GameObject target;
-        private readonly bool triggerEvents;
-
         public MMStateMachine(GameObject target, bool triggerEvents)
         {
-            this.target = target;
-            this.triggerEvents = triggerEvents;
         }
 
         public T CurrentState { get; protected set; }

@@ -70,8 +70,6 @@ namespace FMOD.Studio
     {
         internal EventInstanceState state;
 
-        public bool isValid() => state != null;
-
         public RESULT start() => Set(s => s.playback = PLAYBACK_STATE.PLAYING);
 
         public RESULT stop(STOP_MODE mode)
