@@ -272,6 +272,9 @@ public class GameType : SingletonMB<GameType>, MMEventListener<PoolPartyEvent>
             return selected; 
         }
 
+        if (currentPool.All(selection.Contains))
+            return null;
+
         int result = UnityEngine.Random.Range(0, currentPool.Count);
 
         if(selection.Contains(currentPool[result]))
@@ -284,6 +287,9 @@ public class GameType : SingletonMB<GameType>, MMEventListener<PoolPartyEvent>
 
     public MultiplayerModeData          GetRandomFromRandomPool(List<MultiplayerModeData> selection)
     {
+        if (!randomModes.Any(mode => mode != null && mode != lastPlayedMode && !selection.Contains(mode)))
+            return null;
+
         int result = UnityEngine.Random.Range(0, randomModes.Length);
 
         if (randomModes[result] != null && randomModes[result] != lastPlayedMode && !selection.Contains(randomModes[result]))

@@ -183,6 +183,26 @@ public class GameModeTests
     }
 
     [Fact]
+    public void AVoteWithTooFewModesLeavesTheMissingOptionEmpty()
+    {
+        PlayerPrefs.SetInt("PlayTutorial", 2);
+        loader.partyModeData.randomModes = new[] { loader.ffaModeData, loader.footModeData, loader.golfModeData };
+        loader.partyModeData._firstGameMode = loader.ffaModeData;
+        gameType.InitializeGameModeData(loader.partyModeData);
+
+        var options = gameType.GetNextVoteOptions();
+        Assert.Equal(new[] { loader.footModeData, loader.golfModeData }, options.Take(2).OrderBy(mode => mode.displayName));
+        Assert.Null(options[2]);
+
+        PlayerPrefs.SetInt("PlayTutorial", 1);
+        loader.partyModeData.randomModes = new[] { loader.footModeData, loader.golfModeData };
+        gameType.InitializeGameModeData(loader.partyModeData);
+        gameType.playTutorial = false;
+
+        Assert.Null(gameType.GetNextVoteOptions()[2]);
+    }
+
+    [Fact]
     public void VoteSelectionTurnsIntoIdsAndBack()
     {
         var inventory = GameModeInventory.Instance;
