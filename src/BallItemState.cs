@@ -149,7 +149,7 @@ public struct BallItemState
         
         Vector3 lerpedPosition = newState.Position + ((newState.Position - oldState.Position) * (factor));
         
-        Quaternion lerpedRotation = Quaternion.Slerp(oldState.Rotation, newState.Rotation, factor + 1);
+        Quaternion lerpedRotation = Quaternion.SlerpUnclamped(oldState.Rotation, newState.Rotation, factor + 1);
         
         Vector3 lerpedScale = newState.LocalScale + ((newState.LocalScale - oldState.LocalScale) * (factor));
         
@@ -170,8 +170,8 @@ public struct BallItemState
         lerpedState.VelocityY = lerpedVelocity.y;
         lerpedState.VelocityZ = lerpedVelocity.z;
 
-        lerpedState.SpeedState = oldState.SpeedState;
-        lerpedState.Owner = oldState.Owner;
+        lerpedState.SpeedState = newState.SpeedState;
+        lerpedState.Owner = newState.Owner;
         
         return lerpedState;
     }

@@ -74,7 +74,7 @@ public struct PickableItemState
     {
         Vector3 position = newState.Position + ((newState.Position - oldState.Position) * factor);
 
-        Vector3 rotation = newState.RotationEuler + ((newState.RotationEuler - oldState.RotationEuler) * factor);
+        Vector3 rotation = Quaternion.SlerpUnclamped(oldState.Rotation, newState.Rotation, factor + 1).eulerAngles;
 
         return new PickableItemState()
         {
@@ -92,7 +92,7 @@ public struct PickableItemState
     {
         Vector3 position = Vector3.Lerp(oldState.Position, newState.Position, factor);
 
-        Vector3 rotation = Vector3.Lerp(oldState.RotationEuler, newState.RotationEuler, factor);
+        Vector3 rotation = Quaternion.Lerp(oldState.Rotation, newState.Rotation, factor).eulerAngles;
 
         return new PickableItemState()
         {

@@ -137,7 +137,7 @@ public struct PlayerItemState{
     public static PlayerItemState Extrapolate(PlayerItemState oldState, PlayerItemState newState, float factor)
     {
         var position = newState.Position + ((newState.Position - oldState.Position) * factor);
-        var direction = Quaternion.Slerp(oldState.Rotation, newState.Rotation, factor + 1.0f);
+        var direction = Quaternion.SlerpUnclamped(oldState.Rotation, newState.Rotation, factor + 1.0f);
         var localScale = newState.LocalScale + ((newState.LocalScale - oldState.LocalScale) * factor);
         var velocity = newState.Velocity + ((newState.Velocity - oldState.Velocity) * factor);
 
@@ -153,10 +153,10 @@ public struct PlayerItemState{
             VelocityX = velocity.x,
             VelocityY = velocity.y,
             VelocityZ = velocity.z,
-            PlayerState = oldState.PlayerState,
-            SpeedState = oldState.SpeedState,
-            IsAlive = oldState.IsAlive,
-            Effects = oldState.Effects,
+            PlayerState = newState.PlayerState,
+            SpeedState = newState.SpeedState,
+            IsAlive = newState.IsAlive,
+            Effects = newState.Effects,
             PlayerKickState = PlayerKickState.Extrapolate(oldState.PlayerKickState, newState.PlayerKickState, factor)
         };
     }

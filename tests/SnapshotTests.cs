@@ -159,11 +159,11 @@ public class SnapshotTests
         AssertSnapshot(newSnapshot, oldSnapshot.Reconstruct(read));
     }
 
-    private static GameSnapshot Snapshot(uint tickId, float playerX, float yaw)
+    private static GameSnapshot Snapshot(uint tickId, float playerX, float yaw, bool alive = false, byte owner = 0)
     {
         var snapshot = new GameSnapshot { TickId = tickId };
-        snapshot.AddPlayerState(1, new PlayerItemState { PositionX = playerX, RotationY = yaw, Scale = 1f });
-        snapshot.AddBallState(0x00, new BallItemState { PositionZ = playerX * 2f, Scale = 1f });
+        snapshot.AddPlayerState(1, new PlayerItemState { PositionX = playerX, RotationY = yaw, Scale = 1f, IsAlive = alive });
+        snapshot.AddBallState(0x00, new BallItemState { PositionZ = playerX * 2f, Scale = 1f, Owner = owner });
         snapshot.AddPickableState(0x10, new PickableItemState { PositionY = playerX, RotationY = yaw });
         return snapshot;
     }
@@ -173,7 +173,7 @@ public class SnapshotTests
     {
         var interpolator = new GameStateInterpolator();
         interpolator.AddState(Snapshot(10, 0f, 0f));
-        interpolator.AddState(Snapshot(20, 10f, 90f));
+        interpolator.AddState(Snapshot(20, 10f, 90f, true, 1));
 
         var between = interpolator.Get(240);
         Assert.Equal(5f, between.PlayersStates[1].PositionX, 0.001f);
@@ -183,8 +183,10 @@ public class SnapshotTests
 
         var beyond = interpolator.Get(400);
         Assert.Equal(15f, beyond.PlayersStates[1].PositionX, 0.001f);
-        Assert.Equal(90f, beyond.PlayersStates[1].RotationY, 0.01f);
+        Assert.Equal(135f, beyond.PlayersStates[1].RotationY, 0.01f);
+        Assert.True(beyond.PlayersStates[1].IsAlive);
         Assert.Equal(30f, beyond.BallsStates[0x00].PositionZ, 0.001f);
+        Assert.Equal(1, beyond.BallsStates[0x00].Owner);
 
         Assert.Equal(10f, interpolator.GetByTickId(20).PlayersStates[1].PositionX);
         var unknown = interpolator.GetByTickId(15);

@@ -88,7 +88,12 @@ namespace UnityEngine
 
         public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
         {
-            return From(Numerics.Quaternion.Slerp(a.ToNumerics(), b.ToNumerics(), Clamp.Zero1(t)));
+            return SlerpUnclamped(a, b, Clamp.Zero1(t));
+        }
+
+        public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
+        {
+            return From(Numerics.Quaternion.Slerp(a.ToNumerics(), b.ToNumerics(), t));
         }
 
         // Degrees within 0..360, in the order Euler takes them.
