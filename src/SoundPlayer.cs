@@ -252,6 +252,7 @@ public class SoundPlayer : MonoBehaviour, MMEventListener<PoolPartyEvent>
         if (currentlyPlaying.ContainsKey(soundName) == true)
         {
             currentlyPlaying[soundName].stop(FMOD.Studio.STOP_MODE.IMMEDIATE);
+            currentlyPlaying[soundName].release();
             currentlyPlaying.Remove(soundName);
         }
     }
@@ -261,6 +262,7 @@ public class SoundPlayer : MonoBehaviour, MMEventListener<PoolPartyEvent>
         if (currentlyPlayingBis.ContainsKey(soundGUID) == true)
         {
             currentlyPlayingBis[soundGUID].stop(FMOD.Studio.STOP_MODE.IMMEDIATE);
+            currentlyPlayingBis[soundGUID].release();
             currentlyPlayingBis.Remove(soundGUID);
         }
     }

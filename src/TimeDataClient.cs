@@ -19,7 +19,8 @@ public class TimeDataClient : TimeData
     {
         get
         {
-            return TimeMs - PingCalculator.AverageDelay - interpolationDelayMs;
+            uint delayMs = PingCalculator.AverageDelay + interpolationDelayMs;
+            return TimeMs > delayMs ? TimeMs - delayMs : 0;
         }
     }
 

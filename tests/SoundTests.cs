@@ -124,7 +124,7 @@ public class SoundTests
 
         player.StopContiniousSoundNoFadeout("event:/Test/Roll");
         Assert.False(player.IsContiniusSoundPlaying("event:/Test/Roll"));
-        Assert.False(Playing(Instances("event:/Test/Roll")[0]));
+        Assert.Empty(Instances("event:/Test/Roll"));
 
         player.PlayContiniousSound(guid);
         player.PlayContiniousSound("event:/Test/Wind");
