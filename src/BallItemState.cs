@@ -111,9 +111,9 @@ public struct BallItemState
         writer.Put((short)(variable.VelocityY * 100.0f));
         writer.Put((short)(variable.VelocityZ * 100.0f));
         
-        writer.Put((byte)variable.SpeedState);
+        writer.Put(variable.SpeedState);
         
-        writer.Put((byte)variable.Owner);
+        writer.Put(variable.Owner);
 
     }
     

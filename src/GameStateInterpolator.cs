@@ -83,8 +83,8 @@ public class GameStateInterpolator
             prevPacket = packets[prevIndex + 1];
 
             // Extrapolation
-            float timeDelta = (float)(nextPacket.TimeMs - prevPacket.TimeMs);
-            float factor = timeDelta == 0 ? 0 : (float)(timeMs - nextPacket.TimeMs) / timeDelta;
+            float timeDelta = nextPacket.TimeMs - prevPacket.TimeMs;
+            float factor = timeDelta == 0 ? 0 : (timeMs - nextPacket.TimeMs) / timeDelta;
 
             foreach (var keyValue in prevPacket.PlayersStates)
             {
@@ -126,8 +126,8 @@ public class GameStateInterpolator
         {
             // Interpolation
 
-            float snapDeltaTime = (float)(nextPacket.TimeMs - prevPacket.TimeMs);
-            float factor = snapDeltaTime == 0 ? 1 : (float)(timeMs - prevPacket.TimeMs) / snapDeltaTime;
+            float snapDeltaTime = nextPacket.TimeMs - prevPacket.TimeMs;
+            float factor = snapDeltaTime == 0 ? 1 : (timeMs - prevPacket.TimeMs) / snapDeltaTime;
 
             foreach (var keyValue in prevPacket.PlayersStates)
             {

@@ -51,17 +51,17 @@ public class PlayerMatchInfo
 
     public static void Serialize(LiteNetLib.Utils.NetDataWriter writer, PlayerMatchInfo variable)
     {
-        writer.Put((byte)variable.PlayerId);
-        writer.Put((string)variable.Name);
-        writer.Put((int)variable.SkinId);
+        writer.Put(variable.PlayerId);
+        writer.Put(variable.Name);
+        writer.Put(variable.SkinId);
     }
 
     public static PlayerMatchInfo Deserialize(LiteNetLib.Utils.NetDataReader reader)
     {
         var variable = new PlayerMatchInfo();
-        variable.PlayerId = (byte)(reader.GetByte());
-        variable.Name = (string)(reader.GetString());
-        variable.SkinId = (int)(reader.GetInt());
+        variable.PlayerId = reader.GetByte();
+        variable.Name = reader.GetString();
+        variable.SkinId = reader.GetInt();
         return variable;
     }
 

@@ -104,11 +104,11 @@ public struct PlayerItemState{
         writer.Put((short) (variable.VelocityX * 100.0f)); 
         writer.Put((short) (variable.VelocityY * 100.0f)); 
         writer.Put((short) (variable.VelocityZ * 100.0f)); 
-        writer.Put((byte) (variable.PlayerState)); 
-        writer.Put((byte) (variable.SpeedState)); 
-        writer.Put((bool) (variable.IsAlive)); 
+        writer.Put(variable.PlayerState); 
+        writer.Put(variable.SpeedState); 
+        writer.Put(variable.IsAlive); 
         PlayerKickState.Serialize(writer, variable.PlayerKickState); 
-        writer.Put((byte) (variable.Effects)); 
+        writer.Put(variable.Effects); 
 	}
 	
 	public static PlayerItemState Deserialize (NetDataReader reader)

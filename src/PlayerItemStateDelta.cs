@@ -177,17 +177,17 @@ public partial struct PlayerItemStateDelta{
 		
 		if ((nullableMask & 1<<3 ) == 0) 
 		{
-        	writer.Put((float) (variable.RotationX)); 
+        	writer.Put(variable.RotationX); 
 		}		
 		
 		if ((nullableMask & 1<<4 ) == 0) 
 		{
-        	writer.Put((float) (variable.RotationY)); 
+        	writer.Put(variable.RotationY); 
 		}		
 		
 		if ((nullableMask & 1<<5 ) == 0) 
 		{
-        	writer.Put((float) (variable.RotationZ)); 
+        	writer.Put(variable.RotationZ); 
 		}		
 		
 		if ((nullableMask & 1<<7 ) == 0) 
@@ -212,17 +212,17 @@ public partial struct PlayerItemStateDelta{
 		
 		if ((nullableMask & 1<<11 ) == 0) 
 		{
-        	writer.Put((byte) (variable.PlayerState)); 
+        	writer.Put(variable.PlayerState); 
 		}		
 		
 		if ((nullableMask & 1<<12 ) == 0) 
 		{
-        	writer.Put((byte) (variable.SpeedState)); 
+        	writer.Put(variable.SpeedState); 
 		}		
 		
 		if ((nullableMask & 1<<13 ) == 0) 
 		{
-        	writer.Put((bool) (variable.IsAlive)); 
+        	writer.Put(variable.IsAlive); 
 		}		
 		
 		if ((nullableMask & 1<<14 ) == 0) 
@@ -232,7 +232,7 @@ public partial struct PlayerItemStateDelta{
 		
 		if ((nullableMask & 1<<15 ) == 0) 
 		{
-        	writer.Put((byte) (variable.Effects)); 
+        	writer.Put(variable.Effects); 
 		}		
 	}
 	

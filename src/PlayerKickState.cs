@@ -42,12 +42,12 @@ public struct PlayerKickState{
 	
 	public static void Serialize (NetDataWriter writer, PlayerKickState variable)
 	{
-        writer.Put((byte) (variable.KickState)); 
-        writer.Put((float) (variable.Direction.x)); 
-        writer.Put((float) (variable.Direction.y)); 
-        writer.Put((bool) (variable.HitHole)); 
-        writer.Put((byte) (variable.TargetBallType)); 
-        writer.Put((byte) (variable.TargetBallId)); 
+        writer.Put(variable.KickState); 
+        writer.Put(variable.Direction.x); 
+        writer.Put(variable.Direction.y); 
+        writer.Put(variable.HitHole); 
+        writer.Put(variable.TargetBallType); 
+        writer.Put(variable.TargetBallId); 
 	}
 	
 	public static PlayerKickState Deserialize (NetDataReader reader)

@@ -80,7 +80,7 @@ public struct PlayerKickStateDelta{
 		
 		if ((nullableMask & 1<<0 ) == 0) 
 		{
-        	writer.Put((byte) (variable.KickState)); 
+        	writer.Put(variable.KickState); 
 		}		
 		
 		if ((nullableMask & 1<<1 ) == 0) 
@@ -95,17 +95,17 @@ public struct PlayerKickStateDelta{
 		
 		if ((nullableMask & 1<<3 ) == 0) 
 		{
-        	writer.Put((bool) (variable.HitHole)); 
+        	writer.Put(variable.HitHole); 
 		}		
 		
 		if ((nullableMask & 1<<4 ) == 0) 
 		{
-        	writer.Put((byte) (variable.TargetBallType)); 
+        	writer.Put(variable.TargetBallType); 
 		}		
 		
 		if ((nullableMask & 1<<5 ) == 0) 
 		{
-        	writer.Put((byte) (variable.TargetBallId)); 
+        	writer.Put(variable.TargetBallId); 
 		}		
 	}
 	
