@@ -69,9 +69,9 @@ public struct PlayerKickState{
         var result = new PlayerKickState();
 		result.KickState = newState.KickState;
 
-		if (newState.KickState == 3)
+		if (newState.KickState == (byte)KickStateValues.KickAim)
 		{
-			result.Direction = oldState.KickState == 3 ? newState.Direction + (newState.Direction - oldState.Direction) * factor : newState.Direction;
+			result.Direction = oldState.KickState == (byte)KickStateValues.KickAim ? newState.Direction + (newState.Direction - oldState.Direction) * factor : newState.Direction;
 			result.HitHole = newState.HitHole;
 		}
 
@@ -85,9 +85,9 @@ public struct PlayerKickState{
         var result = new PlayerKickState();
 		result.KickState = oldState.KickState;
 
-		if (oldState.KickState == 3)
+		if (oldState.KickState == (byte)KickStateValues.KickAim)
 		{
-			result.Direction = newState.KickState == 3 ? Vector2.Lerp(oldState.Direction, newState.Direction, factor) : oldState.Direction;
+			result.Direction = newState.KickState == (byte)KickStateValues.KickAim ? Vector2.Lerp(oldState.Direction, newState.Direction, factor) : oldState.Direction;
 			result.HitHole = oldState.HitHole;
 		}
 		result.TargetBallType = oldState.TargetBallType;

@@ -16,7 +16,7 @@ public class SnapshotTests
             PlayerState = (byte)PlayerState.Rolling, SpeedState = (byte)SpeedState.High, IsAlive = true,
             PlayerKickState = new PlayerKickState
             {
-                KickState = 3, Direction = new Vector2(directionX, -0.25f), HitHole = true, TargetBallType = 1, TargetBallId = 0x12
+                KickState = (byte)KickStateValues.KickAim, Direction = new Vector2(directionX, -0.25f), HitHole = true, TargetBallType = 1, TargetBallId = 0x12
             },
             Effects = (byte)PlayerEffect.Fire
         };
