@@ -92,9 +92,9 @@ public class GameSnapshot
 
 
         newSnapshot.PickabalesStates = new Dictionary<byte, PickableItemState>(PickabalesStates);
-        foreach (byte ballId in delta.Pickables_Removed)
+        foreach (byte pickableId in delta.Pickables_Removed)
         {
-            newSnapshot.PickabalesStates.Remove(ballId);
+            newSnapshot.PickabalesStates.Remove(pickableId);
         }
 
         foreach (var keyValue in delta.Pickables_Added)
@@ -104,10 +104,10 @@ public class GameSnapshot
 
         foreach (var keyValue in delta.Pickables_Changed)
         {
-            PickableItemState ballState = newSnapshot.PickabalesStates[keyValue.Key];
-            ballState.ReconstructState(keyValue.Value);
+            PickableItemState pickableState = newSnapshot.PickabalesStates[keyValue.Key];
+            pickableState.ReconstructState(keyValue.Value);
 
-            newSnapshot.PickabalesStates[keyValue.Key] = ballState;
+            newSnapshot.PickabalesStates[keyValue.Key] = pickableState;
         }
 
         return newSnapshot;
@@ -136,8 +136,8 @@ public class GameSnapshot
         writer.Put((byte)variable.PickabalesStates.Count);
         foreach (var keyValue in variable.PickabalesStates)
         {
-            byte ballId = keyValue.Key;
-            writer.Put(ballId);
+            byte pickableId = keyValue.Key;
+            writer.Put(pickableId);
             PickableItemState.Serialize(writer, keyValue.Value);
         }
     }
@@ -167,9 +167,9 @@ public class GameSnapshot
         byte pickablesStatesCount = reader.GetByte();
         for (int i = 0; i < pickablesStatesCount; i++)
         {
-            byte ballId = reader.GetByte();
-            PickableItemState ballItemState = PickableItemState.Deserialize(reader);
-            result.PickabalesStates[ballId] = ballItemState;
+            byte pickableId = reader.GetByte();
+            PickableItemState pickableItemState = PickableItemState.Deserialize(reader);
+            result.PickabalesStates[pickableId] = pickableItemState;
         }
 
         return result;

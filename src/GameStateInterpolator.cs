@@ -112,14 +112,14 @@ public class GameStateInterpolator
 
             foreach (var keyValue in prevPacket.PickabalesStates)
             {
-                byte ballId = keyValue.Key;
-                PickableItemState prevBall = keyValue.Value;
-                if (!nextPacket.PickabalesStates.TryGetValue(ballId, out PickableItemState newBall))
+                byte pickableId = keyValue.Key;
+                PickableItemState prevPickable = keyValue.Value;
+                if (!nextPacket.PickabalesStates.TryGetValue(pickableId, out PickableItemState newPickable))
                 {
-                    cachedInterpolatedPacket.PickabalesStates[ballId] = prevBall;
+                    cachedInterpolatedPacket.PickabalesStates[pickableId] = prevPickable;
                     continue;
                 }
-                cachedInterpolatedPacket.PickabalesStates[ballId] = PickableItemState.Extrapolate(prevBall, newBall, factor);
+                cachedInterpolatedPacket.PickabalesStates[pickableId] = PickableItemState.Extrapolate(prevPickable, newPickable, factor);
             }
         }
         else
@@ -155,14 +155,14 @@ public class GameStateInterpolator
 
             foreach (var keyValue in prevPacket.PickabalesStates)
             {
-                byte ballId = keyValue.Key;
-                PickableItemState prevBall = keyValue.Value;
-                if (!nextPacket.PickabalesStates.TryGetValue(ballId, out PickableItemState newBall))
+                byte pickableId = keyValue.Key;
+                PickableItemState prevPickable = keyValue.Value;
+                if (!nextPacket.PickabalesStates.TryGetValue(pickableId, out PickableItemState newPickable))
                 {
-                    cachedInterpolatedPacket.PickabalesStates[ballId] = prevBall;
+                    cachedInterpolatedPacket.PickabalesStates[pickableId] = prevPickable;
                     continue;
                 }
-                cachedInterpolatedPacket.PickabalesStates[ballId] = PickableItemState.Interpolate(prevBall, newBall, factor);
+                cachedInterpolatedPacket.PickabalesStates[pickableId] = PickableItemState.Interpolate(prevPickable, newPickable, factor);
             }
         }
 
