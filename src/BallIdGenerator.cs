@@ -5,11 +5,11 @@ using UnityEngine;
 
 public static class BallIdGenerator
 {
-    static Dictionary<PreSpawnBallType, List<byte>> keyValuePairs = new Dictionary<PreSpawnBallType, List<byte>>();
+    static Dictionary<PreSpawnBallType, List<byte>> idsPerBallType = new Dictionary<PreSpawnBallType, List<byte>>();
 
     public static void Reset()
     {
-        keyValuePairs.Clear();
+        idsPerBallType.Clear();
     }
 
     public static void RemoveBallId(PreSpawnBallType ballType, byte id)
@@ -18,30 +18,30 @@ public static class BallIdGenerator
         var idTemp = (byte)(id << 4);
         idTemp = (byte)(idTemp >> 4);
 
-        if (keyValuePairs.ContainsKey(ballType))
+        if (idsPerBallType.ContainsKey(ballType))
         {
-            var ids = keyValuePairs[ballType];
+            var ids = idsPerBallType[ballType];
             if (ids.Contains(idTemp))
             {
                 ids.Remove(idTemp);
             }
-            keyValuePairs[ballType] = ids;
+            idsPerBallType[ballType] = ids;
         }
     }
     public static byte GetBallId(PreSpawnBallType ballType)
     {
         byte id = 0;
 
-        if (!keyValuePairs.ContainsKey(ballType))
+        if (!idsPerBallType.ContainsKey(ballType))
         {
             var list = new List<byte>();
             list.Add(0);
-            keyValuePairs.Add(ballType, list);
+            idsPerBallType.Add(ballType, list);
         }
 
         else
         {
-            var list = keyValuePairs[ballType];
+            var list = idsPerBallType[ballType];
 
             if (list.Count > 0)
             {
@@ -59,14 +59,14 @@ public static class BallIdGenerator
                 id = GetNextIdForBallType(ballType);
             }
 
-            keyValuePairs[ballType].Add(id);
+            idsPerBallType[ballType].Add(id);
         }
         return (byte)((byte)ballType << 4 | id);
     }
 
     static byte GetNextIdForBallType(PreSpawnBallType ballType)
     {
-        var precedentIds = keyValuePairs[ballType];
+        var precedentIds = idsPerBallType[ballType];
 
         for (int i = 0; i < 16; i++)
         {

@@ -3,29 +3,29 @@ using UnityEngine;
 
 public static class PickabaleIdGenerator
 {
-    static Dictionary<PickabaleType, byte> keyValuePairs = new Dictionary<PickabaleType, byte>();
+    static Dictionary<PickabaleType, byte> nextIdPerType = new Dictionary<PickabaleType, byte>();
 
     public static void Reset()
     {
-        keyValuePairs.Clear();
+        nextIdPerType.Clear();
     }
 
     public static byte GetId(PickabaleType pickableType = PickabaleType.Pickabale)
     {
-        if (!keyValuePairs.ContainsKey(pickableType))
+        if (!nextIdPerType.ContainsKey(pickableType))
         {
-            keyValuePairs.Add(pickableType, 0);
+            nextIdPerType.Add(pickableType, 0);
         }
         else
         {
-            if (keyValuePairs[pickableType] > 0b_1111)
+            if (nextIdPerType[pickableType] > 0b_1111)
             {
-                keyValuePairs[pickableType] = 0;
+                nextIdPerType[pickableType] = 0;
             }
         }
 
-        var id = keyValuePairs[pickableType];
-        keyValuePairs[pickableType]++;
+        var id = nextIdPerType[pickableType];
+        nextIdPerType[pickableType]++;
 
         return (byte) (((byte) pickableType << 4) | id);
     }

@@ -34,11 +34,11 @@ public class PingCalculator
         // leaves the sum below and can force a min/max rescan.
         if (count == m_Entries.Capacity)
         {
-            var r = m_Entries[0];
+            var outgoing = m_Entries[0];
 
             // The scan over the staying samples runs only when the outgoing value was the current
             // min or max.
-            if (r == min || r == max)
+            if (outgoing == min || outgoing == max)
             {
                 min = uint.MaxValue;
                 max = 0;
@@ -57,7 +57,7 @@ public class PingCalculator
                 }
             }
 
-            m_Sum -= r;
+            m_Sum -= outgoing;
         }
 
         if (value > max)

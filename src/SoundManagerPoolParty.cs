@@ -29,9 +29,9 @@ public class SoundManagerPoolParty : SingletonMB<SoundManagerPoolParty>, MMEvent
         }
     }
 
-    private void OnSceneChanged(Scene arg0, Scene arg1)
+    private void OnSceneChanged(Scene previousScene, Scene newScene)
     {
-        if ((arg1.name.Equals("GameModeSelection") || arg1.name.Equals("MainMenu") || arg1.name.Equals("DemoHeroFest")))
+        if ((newScene.name.Equals("GameModeSelection") || newScene.name.Equals("MainMenu") || newScene.name.Equals("DemoHeroFest")))
         {
             StopGameLoopScreen();
             PlayTitleScreen();

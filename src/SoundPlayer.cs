@@ -8,7 +8,7 @@ using FMODUnity;
 public class SoundPlayer : MonoBehaviour, MMEventListener<PoolPartyEvent>
 {
     private Dictionary<string, FMOD.Studio.EventInstance> currentlyPlaying = new Dictionary<string, FMOD.Studio.EventInstance>();
-    private Dictionary<GUID, FMOD.Studio.EventInstance> currentlyPlayingBis = new Dictionary<GUID, FMOD.Studio.EventInstance>();
+    private Dictionary<GUID, FMOD.Studio.EventInstance> currentlyPlayingByGuid = new Dictionary<GUID, FMOD.Studio.EventInstance>();
     FMOD.Studio.EventInstance timer;
     public static SoundPlayer Instance;
 
@@ -156,18 +156,18 @@ public class SoundPlayer : MonoBehaviour, MMEventListener<PoolPartyEvent>
     {
         if (mute == true && music == false)
             return;
-        if (currentlyPlayingBis.ContainsKey(soundGUID) == false)
+        if (currentlyPlayingByGuid.ContainsKey(soundGUID) == false)
         {
             var instance = RuntimeManager.CreateInstance(soundGUID);
             RuntimeManager.AttachInstanceToGameObject(instance, transform, GetComponent<Rigidbody>());
             instance.start();
-            currentlyPlayingBis.Add(soundGUID, instance);
+            currentlyPlayingByGuid.Add(soundGUID, instance);
         }
         else
         {
-            currentlyPlayingBis[soundGUID].set3DAttributes(RuntimeUtils.To3DAttributes(gameObject));
-            if (IsPlaying(currentlyPlayingBis[soundGUID]) == false)
-                currentlyPlayingBis[soundGUID].start();
+            currentlyPlayingByGuid[soundGUID].set3DAttributes(RuntimeUtils.To3DAttributes(gameObject));
+            if (IsPlaying(currentlyPlayingByGuid[soundGUID]) == false)
+                currentlyPlayingByGuid[soundGUID].start();
         }
     }
 
@@ -243,8 +243,8 @@ public class SoundPlayer : MonoBehaviour, MMEventListener<PoolPartyEvent>
 
     public void StopContiniousSound(GUID soundGUID)
     {
-        if (currentlyPlayingBis.ContainsKey(soundGUID) == true)
-            currentlyPlayingBis[soundGUID].stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
+        if (currentlyPlayingByGuid.ContainsKey(soundGUID) == true)
+            currentlyPlayingByGuid[soundGUID].stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
     }
 
     public void StopContiniousSoundNoFadeout(string soundName)
@@ -259,11 +259,11 @@ public class SoundPlayer : MonoBehaviour, MMEventListener<PoolPartyEvent>
 
     public void StopContiniousSoundNoFadeout(GUID soundGUID)
     {
-        if (currentlyPlayingBis.ContainsKey(soundGUID) == true)
+        if (currentlyPlayingByGuid.ContainsKey(soundGUID) == true)
         {
-            currentlyPlayingBis[soundGUID].stop(FMOD.Studio.STOP_MODE.IMMEDIATE);
-            currentlyPlayingBis[soundGUID].release();
-            currentlyPlayingBis.Remove(soundGUID);
+            currentlyPlayingByGuid[soundGUID].stop(FMOD.Studio.STOP_MODE.IMMEDIATE);
+            currentlyPlayingByGuid[soundGUID].release();
+            currentlyPlayingByGuid.Remove(soundGUID);
         }
     }
 
@@ -273,7 +273,7 @@ public class SoundPlayer : MonoBehaviour, MMEventListener<PoolPartyEvent>
         {
             item.Value.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
         }
-        foreach (var item in currentlyPlayingBis)
+        foreach (var item in currentlyPlayingByGuid)
         {
             item.Value.stop(FMOD.Studio.STOP_MODE.ALLOWFADEOUT);
         }

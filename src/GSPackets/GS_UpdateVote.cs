@@ -42,15 +42,15 @@ namespace GSPackets
             var modeCount = reader.GetByte();
             for (int i = 0; i < modeCount; i++)
             {
-                var intKey = reader.GetInt();
-                var count = reader.GetByte();
-                List<byte> newList = new List<byte>();
-                for (int j = 0; j < count; j++)
+                var modeId = reader.GetInt();
+                var voterCount = reader.GetByte();
+                List<byte> voterIds = new List<byte>();
+                for (int j = 0; j < voterCount; j++)
                 {
-                    newList.Add(reader.GetByte());
+                    voterIds.Add(reader.GetByte());
                 }
                 
-                toReturn.ModeVotes.Add(intKey, newList);
+                toReturn.ModeVotes.Add(modeId, voterIds);
             }
 
             return toReturn;
