@@ -41,8 +41,6 @@ public class GameModeInventory : SingletonMB<GameModeInventory>
 
     public int GetIdFromMode(MultiplayerModeData mode)
     {
-        int id = 0;
-
         for (int i = 0; i < MultiplayerModes.Count; i++)
         {
             if (MultiplayerModes[i].Equals(mode))
@@ -51,6 +49,6 @@ public class GameModeInventory : SingletonMB<GameModeInventory>
             }
         }
 
-        return id;
+        return 0;
     }
 }
